@@ -1,0 +1,55 @@
+using Engine;
+using Engine.EntitySystem;
+using Engine.EntitySystem.LogicSystem;
+using Engine.FileSystem;
+using Engine.MapSystem;
+using Engine.PhysicsSystem;
+using Engine.Renderer;
+using Engine.MathEx;
+using Engine.Utils;
+using GameEntities;
+
+namespace Maps_Level__LogicSystem_LogicSystemScripts
+{
+	/// <summary>
+	/// Defines a logic class "pila". 
+	/// All information about entity object behavior will be placed to this class.
+	/// </summary>
+	public class pila : LogicEntityObject
+	{
+		private GameEntities.HOCollected __ownerEntity;
+
+		public pila( GameEntities.HOCollected ownerEntity )
+			: base( (Engine.EntitySystem.Entity)ownerEntity )
+		{
+			//Attach handlers
+			__ownerEntity = ownerEntity;
+
+			ownerEntity.Click += delegate( Dynamic __entity )
+			{
+				if( Engine.EntitySystem.LogicSystemManager.Instance != null )
+				{
+					Click();
+				}
+			};
+		}
+
+		/// <summary>
+		/// Returns a owner object of behavior. This object is assigned when the entity is created in logic layer.
+		/// </summary>
+		public GameEntities.HOCollected Owner
+		{
+			get { return __ownerEntity; }
+		}
+
+        public void Click()
+        {
+            util.ObjectSetMoveOnPath("l9_Pila_0", MoveTypes.Round);
+            util.ObjectSetMoveOnPath("l9_Balka_0", MoveTypes.Round);
+            util.ObjectSetMoveOnPath("l9_Tiger03_0", MoveTypes.Round);
+            Owner.Enabled = false;
+            Owner.Collected = true;
+            Owner.PlaySound("HO/Sounds/tuzem_tiger_fail.ogg", 2.0f);
+        }
+	}
+}

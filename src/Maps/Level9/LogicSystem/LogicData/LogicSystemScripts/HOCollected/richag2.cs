@@ -1,0 +1,62 @@
+using Engine;
+using Engine.EntitySystem;
+using Engine.EntitySystem.LogicSystem;
+using Engine.FileSystem;
+using Engine.MapSystem;
+using Engine.PhysicsSystem;
+using Engine.Renderer;
+using Engine.MathEx;
+using Engine.Utils;
+using GameEntities;
+
+namespace Maps_Level__LogicSystem_LogicSystemScripts
+{
+	/// <summary>
+	/// Defines a logic class "richag2". 
+	/// All information about entity object behavior will be placed to this class.
+	/// </summary>
+	public class richag2 : LogicEntityObject
+	{
+		private GameEntities.HOCollected __ownerEntity;
+
+		public richag2( GameEntities.HOCollected ownerEntity )
+			: base( (Engine.EntitySystem.Entity)ownerEntity )
+		{
+			//Attach handlers
+			__ownerEntity = ownerEntity;
+
+			ownerEntity.Click += delegate( Dynamic __entity )
+			{
+				if( Engine.EntitySystem.LogicSystemManager.Instance != null )
+				{
+					Click();
+				}
+			};
+		}
+
+		/// <summary>
+		/// Returns a owner object of behavior. This object is assigned when the entity is created in logic layer.
+		/// </summary>
+		public GameEntities.HOCollected Owner
+		{
+			get { return __ownerEntity; }
+		}
+
+        public void Click()
+        {
+            string[] new9, obj25;
+            new9 = new string[] { "l9_Pila_0", "l9_Kalitka_0", "l9_richag2_0", "l9_Stone2_0", "l9_Koloss_0" };
+            obj25 = new string[] { "Aborigen2" };
+            util.ObjectShow("l9_richag2");
+            util.ObjectSetMoveOnPath("l9_richag2", MoveTypes.Round);
+            util.ObjectSetMoveOnPath("l9_Mostik_0", MoveTypes.Round);
+            util.ObjectSetMoveOnPath("l9_Tiger02_0", MoveTypes.Round);
+            Owner.Visible = false;
+            Owner.Enabled = false;
+            Owner.Collected = true;
+            Owner.PlaySound("HO/Sounds/tuzem_tiger_fail.ogg");
+            util.IsAllItemsCollected(new9, obj25);
+
+        }
+	}
+}

@@ -1,0 +1,154 @@
+using Engine;
+using Engine.EntitySystem;
+using Engine.EntitySystem.LogicSystem;
+using Engine.FileSystem;
+using Engine.MathEx;
+using Engine.MapSystem;
+using Engine.Renderer;
+using Engine.PhysicsSystem;
+using Engine.SoundSystem;
+using Engine.AIManagement;
+using Engine.UISystem;
+using GameMap=GameEntities.GameMap;
+using Maps_Level__LogicSystem_Util_Scripts;
+
+namespace Maps_Level__LogicSystem_LogicSystemScripts
+{
+	/// <summary>
+	/// <para>Contains the logic of an shaman_items.</para>
+	/// </summary>
+	public class shaman_items : LogicEntityObject
+	{
+		GameEntities.HOCollected __ownerEntity;
+
+		//Default constructor.  Do not change this.
+		public shaman_items(GameEntities.HOCollected ownerEntity)
+			: base(ownerEntity)
+		{
+			__ownerEntity = ownerEntity;
+
+			ownerEntity.Click += __entity =>
+			{
+				if (LogicSystemManager.Instance != null)
+				{
+					Click();
+				}
+			};
+
+		}
+
+		/// <summary>
+		/// Gets the owning entity
+		/// </summary>
+		public new GameEntities.HOCollected Owner
+		{
+			get
+			{
+				return __ownerEntity;
+			}
+		}
+		
+
+
+		//Insert your methods here:
+
+		public void Click()
+		{
+
+			string[] k = { 
+                                      "l9_Shkura1_0", 
+                                      "l9_Shkura2_0",
+                                      "l9_Cherep01_0", 
+                                      "l9_Cherep02_0", 
+                                      "l9_Cherep03_0", 
+                                      "l9_Head01_0", 
+                                      "l9_Head02_0", 
+                                      "l9_Head03_0", 
+                                      "l9_Head04_0", 
+                                      "l9_Head05_0", 
+                                      "l9_Head06_0", 
+                                      "l9_Head07_0", 
+                                      "l9_Head08_0", 
+                                      "l9_Head09_0"};
+
+			string[] s={"Aborigen4"};
+
+			   string[] sh = {
+                                      "l9_Shkura1_0", 
+                                      "l9_Shkura2_0"};
+			   string[] c = {
+                                      "l9_Cherep01_0", 
+                                      "l9_Cherep02_0", 
+                                      "l9_Cherep03_0"};
+			   string[] i = {
+                                      "l9_Head01_0", 
+                                      "l9_Head02_0", 
+                                      "l9_Head03_0", 
+                                      "l9_Head04_0", 
+                                      "l9_Head05_0", 
+                                      "l9_Head06_0", 
+                                      "l9_Head07_0", 
+                                      "l9_Head08_0", 
+                                      "l9_Head09_0"};
+
+				string[] e = { };
+
+				if (GameMap.Instance.EasyMode == true)
+				{
+
+					    Owner.ObjectCollected();
+
+						util.StepProgress();
+						
+						
+										
+						util.AddSmallNoteEasyMode("e3", "skin", sh);
+						util.AddSmallNoteEasyMode("e4", "cherep", c);
+						util.AddSmallNoteEasyMode("e5", "idol", i);
+
+
+						bool ok1, ok2, ok3;
+
+						ok1 = util.IsAllItemsCollectedEasyMode(sh, e);
+						ok2 = util.IsAllItemsCollectedEasyMode(c, e);
+						ok3 = util.IsAllItemsCollectedEasyMode(i, e);
+							
+						if (ok1 & ok2 & ok3)
+						{
+							util.ObjectEnable("Aborigen4");
+
+							util.CollectRestObjects(k, true);
+
+							GameMap.Instance.AddScreenMessage("inv_add:maski.png, 26, 633");
+							util.AvatarHelp("give_things");
+							util.ObjectShow("Question_Aborigen4");
+						}
+
+				}
+				else 
+				{
+					if (Owner.Enabled == true)
+					{
+
+						Owner.ObjectCollected();
+						util.StepProgress();
+
+
+						util.AddSmallNote("e3", "skin", sh);
+						util.AddSmallNote("e4", "cherep", c);
+						util.AddSmallNote("e5", "idol", i);
+
+
+						if (util.IsAllItemsCollected(k, s))
+						{
+							GameMap.Instance.AddScreenMessage("inv_add:maski.png, 26, 633");
+							util.AvatarHelp("give_things");
+							util.ObjectShow("Question_Aborigen4");
+
+						}
+					}
+			   }
+		}
+	}
+
+}
