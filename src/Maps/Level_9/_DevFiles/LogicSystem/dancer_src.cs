@@ -11,7 +11,6 @@ using Engine.SoundSystem;
 using Engine.AIManagement;
 using Engine.UISystem;
 using GameMap=GameEntities.GameMap;
-using Maps_Level__LogicSystem_Util_Scripts;
 
 namespace Maps_Level__LogicSystem_LogicSystemScripts
 {
