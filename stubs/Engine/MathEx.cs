@@ -74,8 +74,7 @@ namespace Engine.MathEx
 
 		public Vec3 GetNormalize()
 		{
-			float length = Length();
-			return length == 0 ? this : this * ( 1 / length );
+			return this * ( 1 / Length() );
 		}
 
 		public override string ToString()
