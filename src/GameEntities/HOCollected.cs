@@ -41,7 +41,7 @@ namespace GameEntities
 		/// <summary>
 		/// How far a moving object goes in a second.
 		/// </summary>
-		public const float PathSpeed = 2.0f;
+		const float PathSpeed = 2.0f;
 
 		MoveTypes moveOnPath;
 		readonly List<Vec3> route = new List<Vec3>();

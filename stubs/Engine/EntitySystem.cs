@@ -241,18 +241,17 @@ namespace Engine.EntitySystem.LogicSystem
 	public class LogicDesignerMethod
 	{
 		readonly LogicClass logicClass;
+		readonly string name;
 
 		internal LogicDesignerMethod( LogicClass logicClass, string name )
 		{
 			this.logicClass = logicClass;
-			Name = name;
+			this.name = name;
 		}
-
-		public string Name { get; private set; }
 
 		public void Execute( object owner, object[] parameters )
 		{
-			Log.Info( "designer method: " + logicClass.Name + "." + Name );
+			Log.Info( "designer method: " + logicClass.Name + "." + name );
 		}
 	}
 

@@ -73,7 +73,7 @@ namespace Engine.MapSystem
 
 	public class MapObjectAttachedObject
 	{
-		public MapObject Owner { get; internal set; }
+		internal MapObject Owner { get; set; }
 
 		public string Alias { get; set; }
 
