@@ -297,10 +297,11 @@ namespace Tests
 		public void UtilCallsThatLevel9DoesNotUseWorkOnAttachedMeshesAndParticles()
 		{
 			HOCollected aborigen = Item( "Aborigen3" );
-			MapObjectAttachedMesh hair = (MapObjectAttachedMesh)aborigen.AttachedObjects[ 0 ];
+			MapObjectAttachedMesh hair = new MapObjectAttachedMesh();
 			hair.Alias = "Hair1";
 			hair.MeshObject = new MeshObject();
 			hair.MeshObject.SubObjects.Add( new MeshObject.SubObject() );
+			aborigen.Attach( hair );
 			MapObjectAttachedParticle fire = new MapObjectAttachedParticle();
 			fire.Alias = "Fire";
 			fire.Visible = false;

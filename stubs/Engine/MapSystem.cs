@@ -75,7 +75,7 @@ namespace Engine.MapSystem
 	{
 		internal MapObject Owner { get; set; }
 
-		public string Alias { get; set; }
+		public string Alias { get; set; } = "";
 
 		public Vec3 PositionOffset { get; set; }
 
