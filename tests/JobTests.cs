@@ -284,6 +284,21 @@ namespace Tests
 			Assert.NotEqual( start, question.Position );
 			Assert.NotEqual( 1, question.Scale.Z );
 
+			// A saved game loads the bobbing question mark: its saved resting place and size stay.
+			EntitySystemWorld.Instance.SerializationMode = SerializationModes.Load;
+			HOCollected loaded = new HOCollected();
+			loaded.LogicClass = question.LogicClass;
+			loaded.Position = question.Position;
+			loaded.Scale = question.Scale;
+			loaded.PostCreated += delegate
+			{
+				( (bbQuestion)loaded.LogicObject ).origPos = start;
+				( (bbQuestion)loaded.LogicObject ).origScale = new Vec3( 1, 1, 1 );
+			};
+			loaded.PostCreate();
+			Assert.Equal( start, ( (bbQuestion)loaded.LogicObject ).origPos );
+			Assert.Equal( new Vec3( 1, 1, 1 ), ( (bbQuestion)loaded.LogicObject ).origScale );
+
 			MapObject camera = (MapObject)Entities.Instance.EntitiesCollection.Single( entity => entity.LogicClass != null && entity.LogicClass.Name == "camera" );
 			Vec3 facing = new Vec3( 1, 0, 0 ) * camera.Rotation;
 			Vec3 wanted = ( Vec3.Parse( camera.TextUserData ) - camera.Position ).GetNormalize();

@@ -101,6 +101,14 @@ namespace Tests
 			Assert.All( fruits, name => Assert.True( Item( name ).Collected ) );
 			Assert.Equal( progress + 8, Map.ProgressCurrent );
 			Assert.True( Item( "Aborigen3" ).Enabled );
+
+			// More than half collected before easy mode is on.
+			Load( false );
+			Play( "close tuzem7b" );
+			Click( fruits.Take( 9 ).ToArray() );
+			Map.EasyMode = true;
+			Click( fruits[ 9 ] );
+			Assert.Contains( "screen: inv_add:frykti.png, 28, 643", Out() );
 		}
 
 		[Fact]
@@ -117,6 +125,21 @@ namespace Tests
 			Assert.Contains( "screen: inv_add:shields.png, 35, 644", Out() );
 			Assert.True( Item( "l9_Shield10_0" ).Collected );
 			Assert.True( Item( "Aborigen2" ).Enabled );
+
+			// More than half collected before easy mode is on.
+			Load( false );
+			Play( "close tuzem3b" );
+			Click( Numbered( "l9_Shield{0:00}_0", 6 ) );
+			Map.EasyMode = true;
+			Click( Numbered( "l9_Pero{0:00}_0", 3 ) );
+			Assert.Contains( "screen: inv_add:shields.png, 35, 644", Out() );
+
+			Load( false );
+			Play( "close tuzem17b" );
+			Click( Numbered( "l9_Voodoo{0:00}_0", 6 ) );
+			Map.EasyMode = true;
+			Click( Numbered( "l9_Igla{0:00}_0", 3 ) );
+			Assert.Contains( "screen: inv_add:woodoo.png, 34, 631", Out() );
 		}
 
 		[Fact]

@@ -40,7 +40,7 @@ if (GameMap.Instance.EasyMode)
         var requiredCount = (int)Math.Ceiling(voodooItems2.Length / 2.0f);
         var restCount = requiredCount - util.CollectedItemsCount(voodooItems2);
         GameMap.Instance.AddScreenMessage("counter_update:voodoo, " + restCount);
-        if (restCount == 0)
+        if (restCount <= 0)
         {
             util.ObjectsDisable(voodooItems2);
             GameMap.Instance.AddScreenMessage("pic_remove:voodoo.png");
@@ -50,14 +50,14 @@ if (GameMap.Instance.EasyMode)
         var requiredCount1 = (int)Math.Ceiling(voodooItems1.Length / 2.0f);
         var restCount1 = requiredCount1 - util.CollectedItemsCount(voodooItems1);
         GameMap.Instance.AddScreenMessage("counter_update:igla, " + restCount1);
-        if (restCount1 == 0)
+        if (restCount1 <= 0)
         {
             util.ObjectsDisable(voodooItems1);
             GameMap.Instance.AddScreenMessage("pic_remove:igla.png");
             GameMap.Instance.AddScreenMessage("counter_remove:igla");
         }
         
-        if (restCount == 0 && restCount1 == 0)
+        if (restCount <= 0 && restCount1 <= 0)
         {
             util.CollectRestObjects(voodooItems, true);
             util.ObjectEnable("Dancer_Src");

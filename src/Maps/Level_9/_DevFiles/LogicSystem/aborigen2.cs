@@ -225,7 +225,7 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
                 shieldz = max_shields - util.CollectedItemsCount(sh);
                 GameMap.Instance.AddScreenMessage("counter_update:shield, " + shieldz);
 
-                if (shieldz == 0)
+                if (shieldz <= 0)
                 {
                     util.ObjectsDisable(sh);
                     GameMap.Instance.AddScreenMessage("pic_remove:shield1.png");
@@ -239,7 +239,7 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
                 peroz = max_peros - util.CollectedItemsCount(p);
                 GameMap.Instance.AddScreenMessage("counter_update:pero, " + peroz);
 
-                if (peroz == 0)
+                if (peroz <= 0)
                 {
                     util.ObjectsDisable(p);
                     GameMap.Instance.AddScreenMessage("pic_remove:pero.png");
@@ -247,7 +247,7 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
      
                 }
 
-                if ((shieldz == 0) && (peroz == 0))
+                if ((shieldz <= 0) && (peroz <= 0))
                 {
                     util.CollectRestObjects(k,true);
                     util.ObjectEnable("Aborigen2");

@@ -46,9 +46,12 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
 
 		public void PostCreated( bool loaded )
 		{
-            offset = 0;
-            origPos = Owner.Position;
-            origScale = Owner.Scale;
+            if (!loaded)
+            {
+                offset = 0;
+                origPos = Owner.Position;
+                origScale = Owner.Scale;
+            }
             Owner.AddTimer();
 		}
 

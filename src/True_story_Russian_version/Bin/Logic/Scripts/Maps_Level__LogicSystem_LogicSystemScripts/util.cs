@@ -559,7 +559,7 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
             
             a_count = (int)Math.Ceiling(a_count / 2.0f);
 
-            if (a_count == cur_count)
+            if (a_count <= cur_count)
             {
             	foreach (string val in a_objList)
             	{
