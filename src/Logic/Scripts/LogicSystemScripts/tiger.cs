@@ -44,7 +44,7 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
 			
 			Owner.Status = 1;
 			
-			var bState=true;
+			var allComplete=true;
 			
 			
 			foreach(var block in blocks)
@@ -56,7 +56,7 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
 					
 					
 					
-					bState=false;
+					allComplete=false;
 					
 					
 				}
@@ -66,7 +66,7 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
 			
 			
 			
-			var blocks1=new string[]{"l9_Pila_0",
+			var items=new string[]{"l9_Pila_0",
 			
 			"l9_Kalitka_0",
 			
@@ -80,9 +80,9 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
 			
 			
 			
-			util.AddSmallNote("c3","tiger",blocks1);
+			util.AddSmallNote("c3","tiger",items);
 			
-			if (bState) {
+			if (allComplete) {
 				
 				util.ObjectEnable("Aborigen2");
 				

@@ -24,28 +24,28 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
 		public HOCollected Owner{ get { return __ownerEntity; } }
 		public void Click()
 		{
-			var cardItems = new[]{"l9_karta01_0", "l9_karta02_0", "l9_karta03_0", "l9_karta04_0", "l9_karta05_0", "l9_karta06_0", "l9_karta07_0", "l9_karta08_0", "l9_karta09_0", "l9_karta10_0", 
+			var items = new[]{"l9_karta01_0", "l9_karta02_0", "l9_karta03_0", "l9_karta04_0", "l9_karta05_0", "l9_karta06_0", "l9_karta07_0", "l9_karta08_0", "l9_karta09_0", "l9_karta10_0", 
 "l9_Talisman01_0", "l9_Talisman02_0", "l9_Talisman03_0", "l9_Talisman04_0", "l9_Talisman05_0", "l9_Talisman06_0", "l9_Talisman07_0", "l9_Talisman08_0"};
 var dancers = new[]{"Dancer_Src"};
-var cardItems1 = new[]{"l9_karta01_0", "l9_karta02_0", "l9_karta03_0", "l9_karta04_0", "l9_karta05_0", "l9_karta06_0", "l9_karta07_0", "l9_karta08_0", "l9_karta09_0", "l9_karta10_0"};
+var cardItems = new[]{"l9_karta01_0", "l9_karta02_0", "l9_karta03_0", "l9_karta04_0", "l9_karta05_0", "l9_karta06_0", "l9_karta07_0", "l9_karta08_0", "l9_karta09_0", "l9_karta10_0"};
 var talismanItems = new[]{"l9_Talisman01_0", "l9_Talisman02_0", "l9_Talisman03_0", "l9_Talisman04_0", "l9_Talisman05_0", "l9_Talisman06_0", "l9_Talisman07_0", "l9_Talisman08_0"};
-var talismanItems2 = new string[0];
+var none = new string[0];
 
 if (GameMap.Instance.EasyMode)
     {
         Owner.ObjectCollected();
         util.StepProgress();
         
-        util.AddSmallNoteEasyMode("i3", "card", cardItems1); 
+        util.AddSmallNoteEasyMode("i3", "card", cardItems); 
         util.AddSmallNoteEasyMode("i4", "talisman", talismanItems); 
-        var tempFlag = util.IsAllItemsCollectedEasyMode(cardItems1, talismanItems2);
-        var tempFlag1 = util.IsAllItemsCollectedEasyMode(talismanItems, talismanItems2);
+        var cardsDone = util.IsAllItemsCollectedEasyMode(cardItems, none);
+        var talismansDone = util.IsAllItemsCollectedEasyMode(talismanItems, none);
         
-        if (tempFlag)
+        if (cardsDone)
         {
-            if (tempFlag1)
+            if (talismansDone)
             {
-            util.CollectRestObjects(cardItems, true);
+            util.CollectRestObjects(items, true);
             util.ObjectEnable("Dancer_Src");
             GameMap.Instance.AddScreenMessage("inv_add:card.png, 30, 644");
             util.AvatarHelp("give_card");
@@ -61,10 +61,10 @@ if (GameMap.Instance.EasyMode)
 		Owner.ObjectCollected();
         util.StepProgress();
         
-        util.AddSmallNote("i3", "card", cardItems1); 
+        util.AddSmallNote("i3", "card", cardItems); 
         util.AddSmallNote("i4", "talisman", talismanItems); 
         
-        if (util.IsAllItemsCollected(cardItems, dancers))
+        if (util.IsAllItemsCollected(items, dancers))
         {
             GameMap.Instance.AddScreenMessage("inv_add:card.png, 30, 644");
             util.AvatarHelp("give_card");

@@ -25,10 +25,10 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
 		public HOCollected Owner{ get { return __ownerEntity; } }
 		public void Click()
 		{
-			var voodooItems = new[]{"l9_Voodoo01_0", "l9_Voodoo02_0", "l9_Voodoo03_0", "l9_Voodoo04_0", "l9_Voodoo05_0", "l9_Voodoo06_0", "l9_Voodoo07_0", "l9_Voodoo08_0", "l9_Voodoo09_0", "l9_Voodoo10_0", 
+			var items = new[]{"l9_Voodoo01_0", "l9_Voodoo02_0", "l9_Voodoo03_0", "l9_Voodoo04_0", "l9_Voodoo05_0", "l9_Voodoo06_0", "l9_Voodoo07_0", "l9_Voodoo08_0", "l9_Voodoo09_0", "l9_Voodoo10_0", 
 "l9_Igla01_0", "l9_Igla02_0", "l9_Igla03_0", "l9_Igla04_0", "l9_Igla05_0", "l9_Igla06_0"};
-var voodooItems2 = new[]{"l9_Voodoo01_0", "l9_Voodoo02_0", "l9_Voodoo03_0", "l9_Voodoo04_0", "l9_Voodoo05_0", "l9_Voodoo06_0", "l9_Voodoo07_0", "l9_Voodoo08_0", "l9_Voodoo09_0", "l9_Voodoo10_0"};
-var voodooItems1 = new[]{"l9_Igla01_0", "l9_Igla02_0", "l9_Igla03_0", "l9_Igla04_0", "l9_Igla05_0", "l9_Igla06_0"};
+var voodooItems = new[]{"l9_Voodoo01_0", "l9_Voodoo02_0", "l9_Voodoo03_0", "l9_Voodoo04_0", "l9_Voodoo05_0", "l9_Voodoo06_0", "l9_Voodoo07_0", "l9_Voodoo08_0", "l9_Voodoo09_0", "l9_Voodoo10_0"};
+var iglaItems = new[]{"l9_Igla01_0", "l9_Igla02_0", "l9_Igla03_0", "l9_Igla04_0", "l9_Igla05_0", "l9_Igla06_0"};
 var dancers = new[]{"Dancer_Src"};
 
 if (GameMap.Instance.EasyMode)
@@ -37,29 +37,29 @@ if (GameMap.Instance.EasyMode)
 		Owner.ObjectCollected();
         util.StepProgress();
         
-        var requiredCount = (int)Math.Ceiling(voodooItems2.Length / 2.0f);
-        var restCount = requiredCount - util.CollectedItemsCount(voodooItems2);
-        GameMap.Instance.AddScreenMessage("counter_update:voodoo, " + restCount);
-        if (restCount <= 0)
+        var requiredVoodoo = (int)Math.Ceiling(voodooItems.Length / 2.0f);
+        var restVoodoo = requiredVoodoo - util.CollectedItemsCount(voodooItems);
+        GameMap.Instance.AddScreenMessage("counter_update:voodoo, " + restVoodoo);
+        if (restVoodoo <= 0)
         {
-            util.ObjectsDisable(voodooItems2);
+            util.ObjectsDisable(voodooItems);
             GameMap.Instance.AddScreenMessage("pic_remove:voodoo.png");
             GameMap.Instance.AddScreenMessage("counter_remove:voodoo");
         }
         
-        var requiredCount1 = (int)Math.Ceiling(voodooItems1.Length / 2.0f);
-        var restCount1 = requiredCount1 - util.CollectedItemsCount(voodooItems1);
-        GameMap.Instance.AddScreenMessage("counter_update:igla, " + restCount1);
-        if (restCount1 <= 0)
+        var requiredIgla = (int)Math.Ceiling(iglaItems.Length / 2.0f);
+        var restIgla = requiredIgla - util.CollectedItemsCount(iglaItems);
+        GameMap.Instance.AddScreenMessage("counter_update:igla, " + restIgla);
+        if (restIgla <= 0)
         {
-            util.ObjectsDisable(voodooItems1);
+            util.ObjectsDisable(iglaItems);
             GameMap.Instance.AddScreenMessage("pic_remove:igla.png");
             GameMap.Instance.AddScreenMessage("counter_remove:igla");
         }
         
-        if (restCount <= 0 && restCount1 <= 0)
+        if (restVoodoo <= 0 && restIgla <= 0)
         {
-            util.CollectRestObjects(voodooItems, true);
+            util.CollectRestObjects(items, true);
             util.ObjectEnable("Dancer_Src");
             GameMap.Instance.AddScreenMessage("inv_add:woodoo.png, 34, 631");
             util.AvatarHelp("give_woodoo");
@@ -74,23 +74,23 @@ if (GameMap.Instance.EasyMode)
 		Owner.ObjectCollected();
         util.StepProgress();
         
-        var restCount2 = voodooItems2.Length - util.CollectedItemsCount(voodooItems2);
-        GameMap.Instance.AddScreenMessage("counter_update:voodoo, " + restCount2);
-        if (restCount2 == 0)
+        var restVoodoo = voodooItems.Length - util.CollectedItemsCount(voodooItems);
+        GameMap.Instance.AddScreenMessage("counter_update:voodoo, " + restVoodoo);
+        if (restVoodoo == 0)
         {
             GameMap.Instance.AddScreenMessage("pic_remove:voodoo.png");
             GameMap.Instance.AddScreenMessage("counter_remove:voodoo");
         }
         
-        var restCount3 = voodooItems1.Length - util.CollectedItemsCount(voodooItems1);
-        GameMap.Instance.AddScreenMessage("counter_update:igla, " + restCount3);
-        if (restCount3 == 0)
+        var restIgla = iglaItems.Length - util.CollectedItemsCount(iglaItems);
+        GameMap.Instance.AddScreenMessage("counter_update:igla, " + restIgla);
+        if (restIgla == 0)
         {
             GameMap.Instance.AddScreenMessage("pic_remove:igla.png");
             GameMap.Instance.AddScreenMessage("counter_remove:igla");
         }
         
-        if (util.IsAllItemsCollected(voodooItems, dancers))
+        if (util.IsAllItemsCollected(items, dancers))
         {
             GameMap.Instance.AddScreenMessage("inv_add:woodoo.png, 34, 631");
             util.AvatarHelp("give_woodoo");

@@ -668,7 +668,7 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
 					"l9_Talisman07_0",
 					"l9_Talisman08_0"};
 
-				String[] cjseki = new String[] { 
+				String[] karta = new String[] { 
 					"l9_karta01_0",
 					"l9_karta02_0",
 					"l9_karta03_0",
@@ -696,12 +696,12 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
 				util.AddSmallNote("i2", "\n");
 				if (GameMap.Instance.EasyMode)
 				{
-					util.AddSmallNoteEasyMode("i3", "card", cjseki);
+					util.AddSmallNoteEasyMode("i3", "card", karta);
 					util.AddSmallNoteEasyMode("i4", "talisman", talisman);
 				}
 				else
 				{
-					util.AddSmallNote("i3", "card", cjseki);
+					util.AddSmallNote("i3", "card", karta);
 					util.AddSmallNote("i4", "talisman", talisman);
 				}
 

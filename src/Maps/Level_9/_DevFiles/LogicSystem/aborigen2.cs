@@ -198,18 +198,18 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
 
         public void Click()
         {
-            string[] k = {	"l9_Shield01_0", "l9_Shield02_0", "l9_Shield03_0", "l9_Shield04_0", 
+            string[] items = {	"l9_Shield01_0", "l9_Shield02_0", "l9_Shield03_0", "l9_Shield04_0", 
             "l9_Shield05_0", "l9_Shield06_0", "l9_Shield07_0", "l9_Shield08_0", 
             "l9_Shield09_0", "l9_Shield10_0","l9_Pero01_0", "l9_Pero02_0", 
             "l9_Pero03_0", "l9_Pero04_0", "l9_Pero05_0" };
 
-            string[] s = { "Aborigen2" };
+            string[] npcs = { "Aborigen2" };
 
-            string[] sh = {	"l9_Shield01_0", "l9_Shield02_0", "l9_Shield03_0", "l9_Shield04_0", 
+            string[] shieldItems = {	"l9_Shield01_0", "l9_Shield02_0", "l9_Shield03_0", "l9_Shield04_0", 
             "l9_Shield05_0", "l9_Shield06_0", "l9_Shield07_0", "l9_Shield08_0", 
             "l9_Shield09_0", "l9_Shield10_0"};
 
-            string[] p = {"l9_Pero01_0", "l9_Pero02_0", 
+            string[] peroItems = {"l9_Pero01_0", "l9_Pero02_0", 
             "l9_Pero03_0", "l9_Pero04_0", "l9_Pero05_0" };
 
              
@@ -221,13 +221,13 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
                 util.StepProgress();
                 int max_shields,shieldz;
 
-                max_shields = (int)Math.Ceiling(((float)sh.Length / 2));
-                shieldz = max_shields - util.CollectedItemsCount(sh);
+                max_shields = (int)Math.Ceiling(((float)shieldItems.Length / 2));
+                shieldz = max_shields - util.CollectedItemsCount(shieldItems);
                 GameMap.Instance.AddScreenMessage("counter_update:shield, " + shieldz);
 
                 if (shieldz <= 0)
                 {
-                    util.ObjectsDisable(sh);
+                    util.ObjectsDisable(shieldItems);
                     GameMap.Instance.AddScreenMessage("pic_remove:shield1.png");
                     GameMap.Instance.AddScreenMessage("counter_remove:shield");
     
@@ -235,13 +235,13 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
 
                 int max_peros,peroz;
 
-                max_peros = (int)Math.Ceiling(((float)p.Length / 2));
-                peroz = max_peros - util.CollectedItemsCount(p);
+                max_peros = (int)Math.Ceiling(((float)peroItems.Length / 2));
+                peroz = max_peros - util.CollectedItemsCount(peroItems);
                 GameMap.Instance.AddScreenMessage("counter_update:pero, " + peroz);
 
                 if (peroz <= 0)
                 {
-                    util.ObjectsDisable(p);
+                    util.ObjectsDisable(peroItems);
                     GameMap.Instance.AddScreenMessage("pic_remove:pero.png");
                     GameMap.Instance.AddScreenMessage("counter_remove:pero");
      
@@ -249,7 +249,7 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
 
                 if ((shieldz <= 0) && (peroz <= 0))
                 {
-                    util.CollectRestObjects(k,true);
+                    util.CollectRestObjects(items,true);
                     util.ObjectEnable("Aborigen2");
                     GameMap.Instance.AddScreenMessage("inv_add:shields.png, 35, 644");
                     util.AvatarHelp("give_shields");
@@ -267,7 +267,7 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
                     Owner.ObjectCollected();
                     util.StepProgress();
 
-                    int shieldz = sh.Length - util.CollectedItemsCount(sh);
+                    int shieldz = shieldItems.Length - util.CollectedItemsCount(shieldItems);
                     GameMap.Instance.AddScreenMessage("counter_update:shield, " + shieldz);
 
                     if (shieldz == 0)
@@ -277,7 +277,7 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
 
 
                     }
-                    int peroz = p.Length - util.CollectedItemsCount(p);
+                    int peroz = peroItems.Length - util.CollectedItemsCount(peroItems);
                     GameMap.Instance.AddScreenMessage("counter_update:pero, " + peroz);
 
                     if (peroz == 0)
@@ -288,7 +288,7 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
 
                     }
 
-                    if (util.IsAllItemsCollected(k, s))
+                    if (util.IsAllItemsCollected(items, npcs))
                     {
                         GameMap.Instance.AddScreenMessage("inv_add:shields.png, 35, 644");
                         util.AvatarHelp("give_shields");

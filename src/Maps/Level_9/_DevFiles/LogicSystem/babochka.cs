@@ -54,7 +54,7 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
 		public void Click()
 		{
 
-			 string[] s1 = {    "l9_Babochka0_0", 
+			 string[] items = {    "l9_Babochka0_0", 
                                       "l9_Babochka02_0",
                                       "l9_Babochka03_0", 
                                       "l9_Babochka04_0", 
@@ -63,19 +63,19 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
                                       "l9_Babochka10_0",	
                                       "l9_Babochka08_0"};
 
-			string[] s={"Aborigen4"};
+			string[] npcs={"Aborigen4"};
 
 				if (GameMap.Instance.EasyMode == true)
 				{
 					Owner.ObjectCollected();
 					util.StepProgress();
 
-                    util.AddSmallNoteEasyMode("f3","butterfly",s1);
+                    util.AddSmallNoteEasyMode("f3","butterfly",items);
 							
 
-					if (util.IsAllItemsCollectedEasyMode(s1, s))
+					if (util.IsAllItemsCollectedEasyMode(items, npcs))
 					{
-						util.CollectRestObjects(s1, true);
+						util.CollectRestObjects(items, true);
 
 						GameMap.Instance.AddScreenMessage("inv_add:babochki.png, 22, 633");
 						util.StrikeoutNotes("f1");
@@ -98,10 +98,10 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
 						util.StepProgress();
 
 
-                        util.AddSmallNote("f3","butterfly",s1);
+                        util.AddSmallNote("f3","butterfly",items);
 						
 
-						if (util.IsAllItemsCollected(s1, s))
+						if (util.IsAllItemsCollected(items, npcs))
 						{
 							GameMap.Instance.AddScreenMessage("inv_add:babochki.png, 22, 633");
 							util.StrikeoutNotes("f1");

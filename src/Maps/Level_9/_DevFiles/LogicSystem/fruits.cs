@@ -54,7 +54,7 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
 		public void Click()
 		{
 
-			 string[] ok = {	"l9_Arbuz01_0",		//арбузы
+			 string[] items = {	"l9_Arbuz01_0",		//арбузы
 								"l9_Arbuz02_0", 
 								"l9_Arbuz03_0", 
 								"l9_Arbuz04_0", 
@@ -70,7 +70,7 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
 								"l9_Dina02_0",		
 								"l9_Dina03_0"};
 
-			string[] s = { "Aborigen3" };
+			string[] npcs = { "Aborigen3" };
 
 				if (GameMap.Instance.EasyMode == true)
 				{
@@ -79,11 +79,11 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
 						util.StepProgress();
 						
 
-						util.AddSmallNoteEasyMode("d3", "fruits", ok);
+						util.AddSmallNoteEasyMode("d3", "fruits", items);
 
-						if (util.IsAllItemsCollectedEasyMode(ok, s))
+						if (util.IsAllItemsCollectedEasyMode(items, npcs))
 						{
-							util.CollectRestObjects(ok, true);
+							util.CollectRestObjects(items, true);
 
 							GameMap.Instance.AddScreenMessage("inv_add:frykti.png, 28, 643");
 							util.AvatarHelp("give_food");
@@ -101,11 +101,11 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
 						Owner.ObjectCollected();
 						util.StepProgress();
 
-						util.AddSmallNote("d3", "fruits", ok);
+						util.AddSmallNote("d3", "fruits", items);
 						
 					
 
-						if (util.IsAllItemsCollected(ok, s))
+						if (util.IsAllItemsCollected(items, npcs))
 						{
 							GameMap.Instance.AddScreenMessage("inv_add:frykti.png, 28, 643");
 							util.AvatarHelp("give_food");

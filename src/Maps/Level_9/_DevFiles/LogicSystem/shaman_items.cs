@@ -54,7 +54,7 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
 		public void Click()
 		{
 
-			string[] k = { 
+			string[] items = { 
                                       "l9_Shkura1_0", 
                                       "l9_Shkura2_0",
                                       "l9_Cherep01_0", 
@@ -70,16 +70,16 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
                                       "l9_Head08_0", 
                                       "l9_Head09_0"};
 
-			string[] s={"Aborigen4"};
+			string[] npcs={"Aborigen4"};
 
-			   string[] sh = {
+			   string[] shkuraItems = {
                                       "l9_Shkura1_0", 
                                       "l9_Shkura2_0"};
-			   string[] c = {
+			   string[] cherepItems = {
                                       "l9_Cherep01_0", 
                                       "l9_Cherep02_0", 
                                       "l9_Cherep03_0"};
-			   string[] i = {
+			   string[] headItems = {
                                       "l9_Head01_0", 
                                       "l9_Head02_0", 
                                       "l9_Head03_0", 
@@ -90,7 +90,7 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
                                       "l9_Head08_0", 
                                       "l9_Head09_0"};
 
-				string[] e = { };
+				string[] none = { };
 
 				if (GameMap.Instance.EasyMode == true)
 				{
@@ -101,22 +101,22 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
 						
 						
 										
-						util.AddSmallNoteEasyMode("e3", "skin", sh);
-						util.AddSmallNoteEasyMode("e4", "cherep", c);
-						util.AddSmallNoteEasyMode("e5", "idol", i);
+						util.AddSmallNoteEasyMode("e3", "skin", shkuraItems);
+						util.AddSmallNoteEasyMode("e4", "cherep", cherepItems);
+						util.AddSmallNoteEasyMode("e5", "idol", headItems);
 
 
-						bool ok1, ok2, ok3;
+						bool shkuraDone, cherepDone, headDone;
 
-						ok1 = util.IsAllItemsCollectedEasyMode(sh, e);
-						ok2 = util.IsAllItemsCollectedEasyMode(c, e);
-						ok3 = util.IsAllItemsCollectedEasyMode(i, e);
+						shkuraDone = util.IsAllItemsCollectedEasyMode(shkuraItems, none);
+						cherepDone = util.IsAllItemsCollectedEasyMode(cherepItems, none);
+						headDone = util.IsAllItemsCollectedEasyMode(headItems, none);
 							
-						if (ok1 & ok2 & ok3)
+						if (shkuraDone & cherepDone & headDone)
 						{
 							util.ObjectEnable("Aborigen4");
 
-							util.CollectRestObjects(k, true);
+							util.CollectRestObjects(items, true);
 
 							GameMap.Instance.AddScreenMessage("inv_add:maski.png, 26, 633");
 							util.AvatarHelp("give_things");
@@ -133,12 +133,12 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
 						util.StepProgress();
 
 
-						util.AddSmallNote("e3", "skin", sh);
-						util.AddSmallNote("e4", "cherep", c);
-						util.AddSmallNote("e5", "idol", i);
+						util.AddSmallNote("e3", "skin", shkuraItems);
+						util.AddSmallNote("e4", "cherep", cherepItems);
+						util.AddSmallNote("e5", "idol", headItems);
 
 
-						if (util.IsAllItemsCollected(k, s))
+						if (util.IsAllItemsCollected(items, npcs))
 						{
 							GameMap.Instance.AddScreenMessage("inv_add:maski.png, 26, 633");
 							util.AvatarHelp("give_things");

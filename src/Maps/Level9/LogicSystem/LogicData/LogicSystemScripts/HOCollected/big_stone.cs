@@ -57,7 +57,7 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
         public void TrackFinished()
         {
             string[] tigers;
-            string[] new9;
+            string[] items;
             bool allComplete;
             tigers = new string[] { "l9_Tiger01_0", "l9_Tiger02_0", "l9_Tiger03_0", "l9_Tiger05_0", "l9_Stone2_0" };
             util.StepProgress();
@@ -70,8 +70,8 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
                     allComplete = false;
                 }
             }
-            new9 = new string[] { "l9_Pila_0", "l9_Kalitka_0", "l9_richag2_0", "l9_Stone2_0", "l9_Koloss_0" };
-            util.AddSmallNote("c3", "tiger", new9);
+            items = new string[] { "l9_Pila_0", "l9_Kalitka_0", "l9_richag2_0", "l9_Stone2_0", "l9_Koloss_0" };
+            util.AddSmallNote("c3", "tiger", items);
             if (allComplete == true)
             {
                 util.ObjectEnable("Aborigen2");

@@ -44,9 +44,9 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
 
         public void Click()
         {
-            string[] new9, obj25;
-            new9 = new string[] { "l9_Pila_0", "l9_Kalitka_0", "l9_richag2_0", "l9_Stone2_0", "l9_Koloss_0" };
-            obj25 = new string[] { "Aborigen2" };
+            string[] items, npcs;
+            items = new string[] { "l9_Pila_0", "l9_Kalitka_0", "l9_richag2_0", "l9_Stone2_0", "l9_Koloss_0" };
+            npcs = new string[] { "Aborigen2" };
             util.ObjectShow("l9_richag2");
             util.ObjectSetMoveOnPath("l9_richag2", MoveTypes.Round);
             util.ObjectSetMoveOnPath("l9_Mostik_0", MoveTypes.Round);
@@ -55,7 +55,7 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
             Owner.Enabled = false;
             Owner.Collected = true;
             Owner.PlaySound("HO/Sounds/tuzem_tiger_fail.ogg");
-            util.IsAllItemsCollected(new9, obj25);
+            util.IsAllItemsCollected(items, npcs);
 
         }
 	}
