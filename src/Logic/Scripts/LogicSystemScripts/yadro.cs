@@ -45,7 +45,7 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
 			
 			Body localBody=collisionEvent.ThisShape.Body;
 			
-			Body outherBody=collisionEvent.OtherShape.Body;
+			Body otherBody=collisionEvent.OtherShape.Body;
 			
 			
 			if (((localBody.Name=="Arrow")&&(!isHit)))
@@ -64,7 +64,7 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
 			
 			
 			
-			if (outherBody.Name=="apple") 
+			if (otherBody.Name=="apple") 
 			{
 				isStatic=true;
 				
@@ -75,7 +75,7 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
 			}
 			
 			
-			if ((outherBody.Name=="Aborigen3")&&(!isSound)) 
+			if ((otherBody.Name=="Aborigen3")&&(!isSound)) 
 			{
 				
 				Owner.PlaySound("HO/Sounds/tuzem_voice.ogg");
@@ -85,7 +85,7 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
 			
 			
 
-			if ((outherBody.Name=="l9_Tiger01_0")&&(!isSound)) 
+			if ((otherBody.Name=="l9_Tiger01_0")&&(!isSound)) 
 			{
 				
 				Owner.PlaySound("HO/Sounds/tuzem_tiger.ogg");
@@ -109,15 +109,15 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
 			if (katapulta!=null)
 			{
 				
-				var y=katapulta.GetAttachedObjectByAlias("Yadro") as MapObjectAttachedMapObject;
+				var attachedArrow=katapulta.GetAttachedObjectByAlias("Yadro") as MapObjectAttachedMapObject;
 				
 				var helper=katapulta.GetAttachedObjectByAlias("HelperNew") as MapObjectAttachedHelper;
 				
-				if ((arrow!=null)&&(y!=null)&&(helper!=null)) 
+				if ((arrow!=null)&&(attachedArrow!=null)&&(helper!=null)) 
 				{
 					
 					
-					katapulta.Detach(y);
+					katapulta.Detach(attachedArrow);
 					
 					katapulta.Status=0;
 					
@@ -129,7 +129,7 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
 					
 					helper.GetGlobalTransform(out position,out rotation,out scale);
 					
-					y=null;
+					attachedArrow=null;
 					
 					arrow.Static=false;
 					

@@ -107,9 +107,9 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
                 if (mesh != null)
                 {
 
-                    Body CollBody = mesh.CollisionBody;
-                    if (CollBody != null)
-                        CollBody.Name = Owner.Name;
+                    Body body = mesh.CollisionBody;
+                    if (body != null)
+                        body.Name = Owner.Name;
 
                 }
             }

@@ -96,9 +96,9 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
                     GameMap.Instance.AddScreenMessage("setCamera:CameraAborigen");
 
                     util.ObjectHide("Question_Dancer_Dest");
-					StaticSound OurSound = Entities.Instance.GetByName("StaticSound") as StaticSound;
-					if (OurSound != null)
-						OurSound.SoundName = "HO/Sounds/tuzem_logic_loop.ogg";
+					StaticSound sound = Entities.Instance.GetByName("StaticSound") as StaticSound;
+					if (sound != null)
+						sound.SoundName = "HO/Sounds/tuzem_logic_loop.ogg";
 
                 }
  

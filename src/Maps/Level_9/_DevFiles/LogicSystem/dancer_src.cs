@@ -128,11 +128,11 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
 
 		public void testDancer()
 		{
-			GameEntities.HOCollected Ent = Entities.Instance.GetByName("Dancer_Dest") as GameEntities.HOCollected;
+			GameEntities.HOCollected dancerDest = Entities.Instance.GetByName("Dancer_Dest") as GameEntities.HOCollected;
 
-				if (Ent != null)
+				if (dancerDest != null)
 				{
-					if (Ent.TextUserData == Owner.TextUserData)
+					if (dancerDest.TextUserData == Owner.TextUserData)
 					{
 						GameMap.Instance.AddScreenMessage("wnd:dpRight");
 					}

@@ -474,22 +474,22 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
                     all = false;
                 }
 			}
-			int val1 = 0;
+			int enabledCount = 0;
 
             foreach (string val in new string[] { "Aborigen5", "Aborigen4", "Aborigen3", "Aborigen2", "Aborigen1", "Dancer_Dest", "Dancer_Src" })
             {
                 HOCollected hoo = Entities.Instance.GetByName( val ) as HOCollected;
                 if (hoo != null && hoo.Enabled)
                 {
-                    ++val1;
+                    ++enabledCount;
                 }
 				
 			}
 
-            if (val1 == 0)
-                val1 = 1;
+            if (enabledCount == 0)
+                enabledCount = 1;
 
-			util.AddSmallBlackNote( "k3", "hear", val1 );
+			util.AddSmallBlackNote( "k3", "hear", enabledCount );
 
 			if ( all )
             {

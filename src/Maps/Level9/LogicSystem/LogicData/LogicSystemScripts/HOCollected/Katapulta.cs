@@ -52,30 +52,30 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
         }
         public void AttachToKatapulta()
         {
-            HOKatapulta obj1 = (HOKatapulta)Entities.Instance.GetByName("Katapulta_0");
-            HOCollected obj2 = Entities.Instance.GetByName("Arrow") as HOCollected;
+            HOKatapulta katapultaEntity = (HOKatapulta)Entities.Instance.GetByName("Katapulta_0");
+            HOCollected arrow = Entities.Instance.GetByName("Arrow") as HOCollected;
 
-            if (obj1 != null && obj1.Enabled == true && obj1.Status == 0 && obj2 != null)
+            if (katapultaEntity != null && katapultaEntity.Enabled == true && katapultaEntity.Status == 0 && arrow != null)
             {
-                MapObjectAttachedMapObject test2 = new MapObjectAttachedMapObject();
-                MapObjectAttachedHelper test1 = obj1.GetAttachedObjectByAlias("HelperNew") as MapObjectAttachedHelper;
-                if (test2 != null && obj2 != null && test1 != null)
+                MapObjectAttachedMapObject attachedArrow = new MapObjectAttachedMapObject();
+                MapObjectAttachedHelper helper = katapultaEntity.GetAttachedObjectByAlias("HelperNew") as MapObjectAttachedHelper;
+                if (attachedArrow != null && arrow != null && helper != null)
                 {
                     Vec3 position;
                     Quat rotation;
-                    Vec3 velocity;
-                    test1.GetGlobalTransform(out position, out rotation, out velocity);
-                    obj2.Position = Owner.Position;
-                    obj2.Rotation = rotation;
-                    obj2.Visible = true;
-                    test2.MapObject = obj2;
-                    test2.Alias = "Yadro";
-                    test2.DetachOnOwnerDestroy = true;
-                    test2.PositionOffset = new Vec3(0, 0, 0);
-                    obj1.Attach(test2);
-                    obj1.RecalcRotation();
-                    obj1.Status = 1;
-                    Body body = obj2.PhysicsModel.GetBody("Arrow");
+                    Vec3 scale;
+                    helper.GetGlobalTransform(out position, out rotation, out scale);
+                    arrow.Position = Owner.Position;
+                    arrow.Rotation = rotation;
+                    arrow.Visible = true;
+                    attachedArrow.MapObject = arrow;
+                    attachedArrow.Alias = "Yadro";
+                    attachedArrow.DetachOnOwnerDestroy = true;
+                    attachedArrow.PositionOffset = new Vec3(0, 0, 0);
+                    katapultaEntity.Attach(attachedArrow);
+                    katapultaEntity.RecalcRotation();
+                    katapultaEntity.Status = 1;
+                    Body body = arrow.PhysicsModel.GetBody("Arrow");
                     if (body != null)
                     {
                         body.Static = false;

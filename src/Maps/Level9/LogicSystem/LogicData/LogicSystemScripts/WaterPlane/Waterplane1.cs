@@ -47,16 +47,16 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
                     Owner.TextUserData = null;
                     return;
                 }
-                ColorValue x = Owner.ShallowColor;
-                x *= 0.99f;
-                x.Alpha = 1.0f;
-                Owner.ShallowColor = x;
+                ColorValue shallow = Owner.ShallowColor;
+                shallow *= 0.99f;
+                shallow.Alpha = 1.0f;
+                Owner.ShallowColor = shallow;
 
-                ColorValue y = Owner.DeepColor;
-                y *= 0.99f;
-                y.Alpha = 1.0f;
-                Owner.DeepColor = y;
-                if (y.Blue < 0.1f)
+                ColorValue deep = Owner.DeepColor;
+                deep *= 0.99f;
+                deep.Alpha = 1.0f;
+                Owner.DeepColor = deep;
+                if (deep.Blue < 0.1f)
                     Owner.TextUserData = null;
             }
         }
