@@ -101,11 +101,9 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
                 GameMap.Instance.ProgressCurrent = GameMap.Instance.ProgressTotal;
             }
 
-            float a_value = (float)GameMap.Instance.ProgressCurrent / (float)GameMap.Instance.ProgressTotal;
+            float a_value = (float)GameMap.Instance.ProgressCurrent / GameMap.Instance.ProgressTotal;
             a_value = a_value * 86.0f;
-            int ida = (int)a_value;
-            string s = "Progress:" + ida;
-            GameMap.Instance.AddScreenMessage(s);
+            GameMap.Instance.AddScreenMessage("Progress:" + (int)a_value);
         }
         
         public struct PanelInfo

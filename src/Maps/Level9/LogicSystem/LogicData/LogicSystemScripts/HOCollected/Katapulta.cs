@@ -20,7 +20,7 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
 		private GameEntities.HOCollected __ownerEntity;
 
 		public katapulta( GameEntities.HOCollected ownerEntity )
-			: base( (Engine.EntitySystem.Entity)ownerEntity )
+			: base( ownerEntity )
 		{
 			//Attach handlers
 			__ownerEntity = ownerEntity;

@@ -22,7 +22,7 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
         public float rot;
 
 		public koleso1( GameEntities.HOCollected ownerEntity )
-			: base( (Engine.EntitySystem.Entity)ownerEntity )
+			: base( ownerEntity )
 		{
 			//Attach handlers
 			__ownerEntity = ownerEntity;
@@ -61,7 +61,7 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
         public float rot;
 
         public koleso2(GameEntities.HOCollected ownerEntity)
-            : base((Engine.EntitySystem.Entity)ownerEntity)
+            : base(ownerEntity)
 		{
 			//Attach handlers
 			__ownerEntity = ownerEntity;

@@ -16,7 +16,7 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
 		private GameEntities.WaterPlane __ownerEntity;
 
 		public water( GameEntities.WaterPlane ownerEntity )
-			: base( (Engine.EntitySystem.Entity)ownerEntity )
+			: base( ownerEntity )
 		{
 			//Attach handlers
 			__ownerEntity = ownerEntity;
