@@ -102,9 +102,7 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
 			
 			var arrow=Owner.PhysicsModel.GetBody("Arrow");
 			
-			HOKatapulta katapulta=null;
-			
-			katapulta=(HOKatapulta)Entities.Instance.GetByName("Katapulta_0");
+			HOKatapulta katapulta=(HOKatapulta)Entities.Instance.GetByName("Katapulta_0");
 			
 			if (katapulta!=null)
 			{
@@ -128,8 +126,6 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
 					Vec3 scale;
 					
 					helper.GetGlobalTransform(out position,out rotation,out scale);
-					
-					attachedArrow=null;
 					
 					arrow.Static=false;
 					
@@ -208,8 +204,6 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
 			
 			var arrow=Owner.PhysicsModel.GetBody("Arrow");
 			
-			HOCollected applePhys=null;
-			
 			if ((isStatic)&&(arrow!=null))
 			{
 				
@@ -217,7 +211,7 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
 				
 				localTimer=0;
 				
-				applePhys=(HOCollected)Entities.Instance.GetByName("l9_Aple_0");
+				HOCollected applePhys=(HOCollected)Entities.Instance.GetByName("l9_Aple_0");
 				
 				if (applePhys!=null)
 				{
@@ -274,9 +268,7 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
 					}
 					else
 					{
-						HOKatapulta katapulta=null;
-						
-						katapulta=(HOKatapulta)Entities.Instance.GetByName("Katapulta_0");
+						HOKatapulta katapulta=(HOKatapulta)Entities.Instance.GetByName("Katapulta_0");
 						
 						if ((katapulta!=null)&&(katapulta.Status==0))
 						{

@@ -25,8 +25,7 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
 		public void Tick()
 		{
 			rot = rot + Engine.EntitySystem.Entity.TickDelta * 40;
-			Engine.MathEx.Angles newRot = new Engine.MathEx.Angles(0, 0, rot);
-			Owner.Rotation = newRot.ToQuat();
+			Owner.Rotation = new Engine.MathEx.Angles(0, 0, rot).ToQuat();
 		}
 }
 }

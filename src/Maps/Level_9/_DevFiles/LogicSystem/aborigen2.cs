@@ -219,10 +219,8 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
 
                 Owner.ObjectCollected();
                 util.StepProgress();
-                int max_shields,shieldz;
-
-                max_shields = (int)Math.Ceiling(((float)shieldItems.Length / 2));
-                shieldz = max_shields - util.CollectedItemsCount(shieldItems);
+                int max_shields = (int)Math.Ceiling(((float)shieldItems.Length / 2));
+                int shieldz = max_shields - util.CollectedItemsCount(shieldItems);
                 GameMap.Instance.AddScreenMessage("counter_update:shield, " + shieldz);
 
                 if (shieldz <= 0)
@@ -233,10 +231,8 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
     
                 }
 
-                int max_peros,peroz;
-
-                max_peros = (int)Math.Ceiling(((float)peroItems.Length / 2));
-                peroz = max_peros - util.CollectedItemsCount(peroItems);
+                int max_peros = (int)Math.Ceiling(((float)peroItems.Length / 2));
+                int peroz = max_peros - util.CollectedItemsCount(peroItems);
                 GameMap.Instance.AddScreenMessage("counter_update:pero, " + peroz);
 
                 if (peroz <= 0)

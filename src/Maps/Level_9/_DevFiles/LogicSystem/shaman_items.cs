@@ -106,11 +106,9 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
 						util.AddSmallNoteEasyMode("e5", "idol", headItems);
 
 
-						bool shkuraDone, cherepDone, headDone;
-
-						shkuraDone = util.IsAllItemsCollectedEasyMode(shkuraItems, none);
-						cherepDone = util.IsAllItemsCollectedEasyMode(cherepItems, none);
-						headDone = util.IsAllItemsCollectedEasyMode(headItems, none);
+						bool shkuraDone = util.IsAllItemsCollectedEasyMode(shkuraItems, none);
+						bool cherepDone = util.IsAllItemsCollectedEasyMode(cherepItems, none);
+						bool headDone = util.IsAllItemsCollectedEasyMode(headItems, none);
 							
 						if (shkuraDone & cherepDone & headDone)
 						{

@@ -34,8 +34,7 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
                 Vec3 dir = v - Owner.Position;
                 dir = dir.GetNormalize();
                 Quat q = Quat.FromDirectionZAxisUp( dir );
-                Angles a = Quat.FromDirectionZAxisUp( dir ).ToAngles();
-                Owner.Name = a.ToString();
+                Owner.Name = q.ToAngles().ToString();
                 Owner.Rotation = q;
             }
 		}

@@ -465,8 +465,7 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
             bool all = true;
             foreach (string val in new string[]{ "Aborigen5", "Aborigen4", "Aborigen3", "Aborigen2", "Aborigen1", "Dancer_Dest", "Dancer_Src"} )
             {
-                HOCollected hoo;
-            	hoo = Entities.Instance.GetByName( val ) as HOCollected;
+                HOCollected hoo = Entities.Instance.GetByName( val ) as HOCollected;
                 if (hoo != null && hoo.Enabled)
                 {
                     all = false;

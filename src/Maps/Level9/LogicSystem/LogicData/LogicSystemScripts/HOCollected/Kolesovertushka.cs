@@ -49,8 +49,7 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
             if (Owner.Status == 1)
             {
                 rot += Entity.TickDelta * 40.0f;
-                Angles a = new Angles(0.0f, rot, 0.0f);
-                Owner.Rotation = a.ToQuat();
+                Owner.Rotation = new Angles(0.0f, rot, 0.0f).ToQuat();
             }
         }
 	}
@@ -88,8 +87,7 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
             if (Owner.Status == 1)
             {
                 rot -= Entity.TickDelta * 20.0f;
-                Angles a = new Angles(0.0f, rot, 0.0f);
-                Owner.Rotation = a.ToQuat();
+                Owner.Rotation = new Angles(0.0f, rot, 0.0f).ToQuat();
             }
         }
 	}

@@ -56,13 +56,10 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
         }
         public void TrackFinished()
         {
-            string[] tigers;
-            string[] items;
-            bool allComplete;
-            tigers = new string[] { "l9_Tiger01_0", "l9_Tiger02_0", "l9_Tiger03_0", "l9_Tiger05_0", "l9_Stone2_0" };
+            string[] tigers = new string[] { "l9_Tiger01_0", "l9_Tiger02_0", "l9_Tiger03_0", "l9_Tiger05_0", "l9_Stone2_0" };
             util.StepProgress();
             Owner.Status = 1;
-            allComplete = true;
+            bool allComplete = true;
             foreach (string item in tigers)
             {
                 if (util.ObjectGetStatus(item) != 1)
@@ -70,7 +67,7 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
                     allComplete = false;
                 }
             }
-            items = new string[] { "l9_Pila_0", "l9_Kalitka_0", "l9_richag2_0", "l9_Stone2_0", "l9_Koloss_0" };
+            string[] items = new string[] { "l9_Pila_0", "l9_Kalitka_0", "l9_richag2_0", "l9_Stone2_0", "l9_Koloss_0" };
             util.AddSmallNote("c3", "tiger", items);
             if (allComplete == true)
             {

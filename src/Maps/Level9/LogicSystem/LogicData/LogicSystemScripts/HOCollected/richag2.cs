@@ -44,9 +44,8 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
 
         public void Click()
         {
-            string[] items, npcs;
-            items = new string[] { "l9_Pila_0", "l9_Kalitka_0", "l9_richag2_0", "l9_Stone2_0", "l9_Koloss_0" };
-            npcs = new string[] { "Aborigen2" };
+            string[] items = new string[] { "l9_Pila_0", "l9_Kalitka_0", "l9_richag2_0", "l9_Stone2_0", "l9_Koloss_0" };
+            string[] npcs = new string[] { "Aborigen2" };
             util.ObjectShow("l9_richag2");
             util.ObjectSetMoveOnPath("l9_richag2", MoveTypes.Round);
             util.ObjectSetMoveOnPath("l9_Mostik_0", MoveTypes.Round);
