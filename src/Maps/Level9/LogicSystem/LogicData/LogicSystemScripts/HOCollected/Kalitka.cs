@@ -12,7 +12,7 @@ using GameEntities;
 namespace Maps_Level__LogicSystem_LogicSystemScripts
 {
 	/// <summary>
-	/// Defines a logic class "Kalitka". 
+	/// Defines a logic class "kalitka". 
 	/// All information about entity object behavior will be placed to this class.
 	/// </summary>
 	public class kalitka : LogicEntityObject

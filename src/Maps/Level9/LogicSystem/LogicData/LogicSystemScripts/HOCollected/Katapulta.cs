@@ -12,7 +12,7 @@ using GameEntities;
 namespace Maps_Level__LogicSystem_LogicSystemScripts
 {
 	/// <summary>
-	/// Defines a logic class "Katapulta". 
+	/// Defines a logic class "katapulta". 
 	/// All information about entity object behavior will be placed to this class.
 	/// </summary>
 	public class katapulta : LogicEntityObject

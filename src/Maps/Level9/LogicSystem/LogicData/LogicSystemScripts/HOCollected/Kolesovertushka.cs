@@ -12,7 +12,7 @@ using GameEntities;
 namespace Maps_Level__LogicSystem_LogicSystemScripts
 {
 	/// <summary>
-	/// Defines a logic class "Kolesovertushka". 
+	/// Defines a logic class "koleso1". 
 	/// All information about entity object behavior will be placed to this class.
 	/// </summary>
 	public class koleso1 : LogicEntityObject

@@ -12,7 +12,7 @@ using GameEntities;
 namespace Maps_Level__LogicSystem_LogicSystemScripts
 {
 	/// <summary>
-	/// Defines a logic class "Neft". 
+	/// Defines a logic class "neft". 
 	/// All information about entity object behavior will be placed to this class.
 	/// </summary>
 	public class neft : LogicEntityObject

@@ -12,7 +12,7 @@ using GameEntities;
 namespace Maps_Level__LogicSystem_LogicSystemScripts
 {
 	/// <summary>
-	/// Defines a logic class "Tablichka2". 
+	/// Defines a logic class "tablichka2". 
 	/// All information about entity object behavior will be placed to this class.
 	/// </summary>
 	public class tablichka2 : LogicEntityObject
