@@ -211,11 +211,11 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
 				
 				localTimer=0;
 				
-				HOCollected applePhys=(HOCollected)Entities.Instance.GetByName("l9_Aple_0");
+				HOCollected appleEntity=(HOCollected)Entities.Instance.GetByName("l9_Aple_0");
 				
-				if (applePhys!=null)
+				if (appleEntity!=null)
 				{
-					var apple=applePhys.PhysicsModel.GetBody("apple");
+					var apple=appleEntity.PhysicsModel.GetBody("apple");
 					
 					if ((apple!=null)&&(apple.Static))
 					{

@@ -87,9 +87,9 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
 
         {
 
-            var item = LogicSystemManager.Instance.MapClassManager.GetByName("aborigen4");
+            var logicClass = LogicSystemManager.Instance.MapClassManager.GetByName("aborigen4");
 
-            var execMethod = (LogicDesignerMethod)item.GetMethodByName("flash");
+            var execMethod = (LogicDesignerMethod)logicClass.GetMethodByName("flash");
             execMethod.Execute(this, new object[0]);
 
         }

@@ -64,10 +64,10 @@ namespace Maps_Level__LogicSystem_LogicSystemScripts
 
             foreach (MapObjectAttachedObject obj in Owner.AttachedObjects)
             {
-                MapObjectAttachedMesh amo = obj as MapObjectAttachedMesh;
-                if (amo != null)
+                MapObjectAttachedMesh mesh = obj as MapObjectAttachedMesh;
+                if (mesh != null)
                 {
-                    Body body = amo.CollisionBody;
+                    Body body = mesh.CollisionBody;
                     if (body != null)
                         body.Name = Owner.Name;
 
